@@ -22,8 +22,8 @@ namespace NativeUI
 
     public class UIMenuListItem
     {
-        public readonly string Text;
-        public readonly List<object> Items;
+        internal readonly string Text;
+        internal readonly List<object> Items;
 
         public UIMenuListItem(string text, List<object> items, int index)
         {

@@ -187,7 +187,6 @@ namespace GTA.Native
 
     public class OutputArgument
     {
-        internal object Value;
     }
 
     /// <summary>
@@ -223,7 +222,7 @@ namespace GTA.Native
                 case 0x2E397FD2ECD37C87: // IS_PLAYER_FREE_AIMING
                     return GameState.FreeAiming;
                 case 0x34E82F05DF2974F5: // GET_SCREEN_COORD_FROM_WORLD_COORD
-                    return ScreenCoord(new Vector3(F(a[0]), F(a[1]), F(a[2])), (OutputArgument)a[3], (OutputArgument)a[4]);
+                    return OnScreen(new Vector3(F(a[0]), F(a[1]), F(a[2])));
                 case 0xAA0008F3BBB8F416: // SET_DRAW_ORIGIN
                     GameState.DrawOrigin = new Vector3(F(a[0]), F(a[1]), F(a[2]));
                     return null;
@@ -277,9 +276,9 @@ namespace GTA.Native
 
         /// <summary>
         /// Projects a world point through the gameplay camera onto the screen (0 to 1 on each axis);
-        /// false when the point is behind the camera or off screen.
+        /// false when the point is behind the camera or off screen. The script reads no coordinates.
         /// </summary>
-        private static bool ScreenCoord(Vector3 point, OutputArgument screenX, OutputArgument screenY)
+        private static bool OnScreen(Vector3 point)
         {
             double pitch = GameState.CameraRotation.X * System.Math.PI / 180.0;
             double yaw = GameState.CameraRotation.Z * System.Math.PI / 180.0;
@@ -293,8 +292,6 @@ namespace GTA.Native
             double halfHeight = System.Math.Tan(FieldOfView * System.Math.PI / 360.0);
             double x = 0.5 + side / depth / (2 * halfHeight * AspectRatio);
             double y = 0.5 - up / depth / (2 * halfHeight);
-            screenX.Value = (float)x;
-            screenY.Value = (float)y;
             return x >= 0 && x <= 1 && y >= 0 && y <= 1;
         }
     }
