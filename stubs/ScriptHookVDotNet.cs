@@ -282,13 +282,14 @@ namespace GTA.Native
         {
             double pitch = GameState.CameraRotation.X * System.Math.PI / 180.0;
             double yaw = GameState.CameraRotation.Z * System.Math.PI / 180.0;
+            double sinPitch = System.Math.Sin(pitch), cosPitch = System.Math.Cos(pitch);
+            double sinYaw = System.Math.Sin(yaw), cosYaw = System.Math.Cos(yaw);
             Vector3 d = point - GameState.CameraPosition;
-            double depth = -d.X * System.Math.Sin(yaw) * System.Math.Cos(pitch) + d.Y * System.Math.Cos(yaw) * System.Math.Cos(pitch)
-                + d.Z * System.Math.Sin(pitch);
+            // The camera's forward, right and up axes, each applied to the offset from the camera.
+            double depth = (-d.X * sinYaw + d.Y * cosYaw) * cosPitch + d.Z * sinPitch;
             if (depth <= 0) return false;
-            double side = d.X * System.Math.Cos(yaw) + d.Y * System.Math.Sin(yaw);
-            double up = d.X * System.Math.Sin(yaw) * System.Math.Sin(pitch) - d.Y * System.Math.Cos(yaw) * System.Math.Sin(pitch)
-                + d.Z * System.Math.Cos(pitch);
+            double side = d.X * cosYaw + d.Y * sinYaw;
+            double up = (d.X * sinYaw - d.Y * cosYaw) * sinPitch + d.Z * cosPitch;
             double halfHeight = System.Math.Tan(FieldOfView * System.Math.PI / 360.0);
             double x = 0.5 + side / depth / (2 * halfHeight * AspectRatio);
             double y = 0.5 - up / depth / (2 * halfHeight);
