@@ -37,7 +37,7 @@ public class Program
         switch (words[0] + " " + words.Length)
         {
             case "weapon 4":
-                GameState.Weapon = (WeaponHash)Function.Call<uint>((Hash)0xD24D37CC275948CC, words[1]);
+                GameState.Weapon = (WeaponHash)Function.Call<uint>(Hash.GET_HASH_KEY, words[1]);
                 GameState.AmmoInClip = int.Parse(words[2]);
                 GameState.ClipSize = int.Parse(words[3]);
                 break;

@@ -105,7 +105,7 @@ public class _3DWeaponUI : Script
         // Runs every frame, because the readout and the menu are redrawn on each tick.
         this.Interval = 0;
 
-        Function.Call((Hash)0xDFA2EF8E04127DD5, ScriptName, false);
+        Function.Call(Hash.REQUEST_STREAMED_TEXTURE_DICT, ScriptName, false);
 
         magCounterMenu = new UIMenu("3DWeaponUI", "~b~Menu");
         NativeUI.Sprite banner = new NativeUI.Sprite(
@@ -350,7 +350,7 @@ public class _3DWeaponUI : Script
 
     private static void RequestTextureDict(string dictionary)
     {
-        Function.Call((Hash)0xDFA2EF8E04127DD5, dictionary, true);
+        Function.Call(Hash.REQUEST_STREAMED_TEXTURE_DICT, dictionary, true);
     }
 
     private void Initialize()
@@ -422,7 +422,7 @@ public class _3DWeaponUI : Script
             }
         }
 
-        Function.Call((Hash)0x3BC861DF703E5097);
+        Function.Call(Hash.DESTROY_MOBILE_PHONE);
 
         // Marks the phone as hidden so the tick turns it back on once the menu closes by any
         // route.
@@ -527,7 +527,7 @@ public class _3DWeaponUI : Script
         {
             lastReticleUpdateTime = gameTime;
             WeaponHash weapon = player.Weapons.Current.Hash;
-            uint unarmed = Function.Call<uint>((Hash)0xD24D37CC275948CC, "WEAPON_UNARMED");
+            uint unarmed = Function.Call<uint>(Hash.GET_HASH_KEY, "WEAPON_UNARMED");
             // Unarmed and the one other listed hash clear the detection, so nothing is drawn for
             // them.
             if ((uint)weapon != unarmed && (int)weapon != 966099553)
@@ -552,14 +552,14 @@ public class _3DWeaponUI : Script
             // new size within one ammo interval.
             lastAmmoUpdateTime = gameTime;
             hudAmmoInClip = player.Weapons.Current.AmmoInClip;
-            hudClipSize = Function.Call<int>((Hash)0xA38DCFFCEA8962FA,
+            hudClipSize = Function.Call<int>(Hash.GET_MAX_AMMO_IN_CLIP,
                 (Entity)player, (uint)activeWeaponHash, true);
         }
 
         float delta = Game.LastFrameTime;
 
         // ---- Player look basis ----
-        Vector3 rot = Function.Call<Vector3>((Hash)0x837765A25378F0BB, 2);
+        Vector3 rot = Function.Call<Vector3>(Hash.GET_GAMEPLAY_CAM_ROT, 2);
         // The rotation comes in degrees; Math.Sin and Math.Cos need radians.
         float pitch = rot.X * (float)Math.PI / 180f;
         float yaw = rot.Z * (float)Math.PI / 180f;
@@ -574,7 +574,7 @@ public class _3DWeaponUI : Script
         Vector3 right = new Vector3(forward.Y, -forward.X, 0f);
 
         // ---- Reticle anchored in front of the camera ----
-        Vector3 camPos = Function.Call<Vector3>((Hash)0x14D6F5678D8F1B37);
+        Vector3 camPos = Function.Call<Vector3>(Hash.GET_GAMEPLAY_CAM_COORD);
         float weaponDist = 5.5f;
         float lineRight = 1.0f;
         float verticalOffset = -0.65f;
@@ -598,7 +598,7 @@ public class _3DWeaponUI : Script
 
         // ---- Target ammoAlpha ----
         bool showHud = !runtimeConfig.onlyWhenAiming ||
-                       Function.Call<bool>((Hash)0x2E397FD2ECD37C87, Game.Player.Handle);
+                       Function.Call<bool>(Hash.IS_PLAYER_FREE_AIMING, Game.Player.Handle);
 
         ammoAlphaTarget = showHud ? 1.0f : 0.0f;
         // Eases toward fully shown or fully hidden at 8 times the frame time, so aiming fades the
@@ -607,7 +607,7 @@ public class _3DWeaponUI : Script
 
         OutputArgument onScreenX = new OutputArgument();
         OutputArgument onScreenY = new OutputArgument();
-        bool onScreen = Function.Call<bool>((Hash)0x34E82F05DF2974F5,
+        bool onScreen = Function.Call<bool>(Hash.GET_SCREEN_COORD_FROM_WORLD_COORD,
             reticlePos.X, reticlePos.Y, reticlePos.Z, onScreenX, onScreenY);
 
         // Skips drawing once the fade is almost done, and whenever the anchor point projects off
@@ -616,18 +616,18 @@ public class _3DWeaponUI : Script
         {
             // Every draw between this call and the closing call below is placed relative to
             // reticlePos, which is why DrawAmmoBar gets an origin of 0, 0.
-            Function.Call((Hash)0xAA0008F3BBB8F416, reticlePos.X, reticlePos.Y, reticlePos.Z, 0);
+            Function.Call(Hash.SET_DRAW_ORIGIN, reticlePos.X, reticlePos.Y, reticlePos.Z, 0);
             DrawAmmoBar(0f, 0f, hudAmmoInClip, hudClipSize);
-            Function.Call((Hash)0xFF0B610F6BE0D7AF);
+            Function.Call(Hash.CLEAR_DRAW_ORIGIN);
         }
     }
 
     private void DrawAmmoBar(float originX, float originY, int ammoInClip, int clipSize)
     {
-        if (!Function.Call<bool>((Hash)0x0145F696AAAAD2E4, ScriptName))
+        if (!Function.Call<bool>(Hash.HAS_STREAMED_TEXTURE_DICT_LOADED, ScriptName))
         {
             // Texture dictionary not loaded yet, request it
-            Function.Call((Hash)0xDFA2EF8E04127DD5, ScriptName, false);
+            Function.Call(Hash.REQUEST_STREAMED_TEXTURE_DICT, ScriptName, false);
             return;
         }
 
@@ -656,7 +656,7 @@ public class _3DWeaponUI : Script
                 string texName = "ammonumber" + ammoStr[i];
                 float x = startX + i * glyphSpacing;
 
-                Function.Call((Hash)0xE7FFAE5EBF23D890, ScriptName, texName,
+                Function.Call(Hash.DRAW_SPRITE, ScriptName, texName,
                               x, startY, glyphW, glyphH, 0.0f,
                               magridColor.R, magridColor.G, magridColor.B, glowAlpha);
             }
@@ -703,14 +703,14 @@ public class _3DWeaponUI : Script
 
                     Color activeColor = isLowAmmo ? overheatColor : bridColor;
 
-                    Function.Call((Hash)0xE7FFAE5EBF23D890, ScriptName, segTex,
+                    Function.Call(Hash.DRAW_SPRITE, ScriptName, segTex,
                                   segX, barY, r_w, r_h,
                                   0.0f,
                                   activeColor.R, activeColor.G, activeColor.B, flashAlpha);
                 }
                 else
                 {
-                    Function.Call((Hash)0x3A618A217E5154F0, segX, barY,
+                    Function.Call(Hash.DRAW_RECT, segX, barY,
                                   nextSegW * 0.75f, magHeight * 0.35f,
                                   40, 40, 40, 80);
                 }

@@ -183,6 +183,19 @@ namespace GTA.Native
 {
     public enum Hash : ulong
     {
+        GET_HASH_KEY = 0xD24D37CC275948CC,
+        GET_MAX_AMMO_IN_CLIP = 0xA38DCFFCEA8962FA,
+        GET_GAMEPLAY_CAM_ROT = 0x837765A25378F0BB,
+        GET_GAMEPLAY_CAM_COORD = 0x14D6F5678D8F1B37,
+        IS_PLAYER_FREE_AIMING = 0x2E397FD2ECD37C87,
+        GET_SCREEN_COORD_FROM_WORLD_COORD = 0x34E82F05DF2974F5,
+        SET_DRAW_ORIGIN = 0xAA0008F3BBB8F416,
+        CLEAR_DRAW_ORIGIN = 0xFF0B610F6BE0D7AF,
+        REQUEST_STREAMED_TEXTURE_DICT = 0xDFA2EF8E04127DD5,
+        HAS_STREAMED_TEXTURE_DICT_LOADED = 0x0145F696AAAAD2E4,
+        DRAW_SPRITE = 0xE7FFAE5EBF23D890,
+        DRAW_RECT = 0x3A618A217E5154F0,
+        DESTROY_MOBILE_PHONE = 0x3BC861DF703E5097,
     }
 
     public class OutputArgument
@@ -209,43 +222,43 @@ namespace GTA.Native
 
         private static object Native(Hash hash, object[] a)
         {
-            switch ((ulong)hash)
+            switch (hash)
             {
-                case 0xD24D37CC275948CC: // GET_HASH_KEY
+                case Hash.GET_HASH_KEY:
                     return HashKey((string)a[0]);
-                case 0xA38DCFFCEA8962FA: // GET_MAX_AMMO_IN_CLIP
+                case Hash.GET_MAX_AMMO_IN_CLIP:
                     return Convert.ToUInt32(a[1]) == (uint)GameState.Weapon ? GameState.ClipSize : 0;
-                case 0x837765A25378F0BB: // GET_GAMEPLAY_CAM_ROT
+                case Hash.GET_GAMEPLAY_CAM_ROT:
                     return GameState.CameraRotation;
-                case 0x14D6F5678D8F1B37: // GET_GAMEPLAY_CAM_COORD
+                case Hash.GET_GAMEPLAY_CAM_COORD:
                     return GameState.CameraPosition;
-                case 0x2E397FD2ECD37C87: // IS_PLAYER_FREE_AIMING
+                case Hash.IS_PLAYER_FREE_AIMING:
                     return GameState.FreeAiming;
-                case 0x34E82F05DF2974F5: // GET_SCREEN_COORD_FROM_WORLD_COORD
+                case Hash.GET_SCREEN_COORD_FROM_WORLD_COORD:
                     return OnScreen(new Vector3(F(a[0]), F(a[1]), F(a[2])));
-                case 0xAA0008F3BBB8F416: // SET_DRAW_ORIGIN
+                case Hash.SET_DRAW_ORIGIN:
                     GameState.DrawOrigin = new Vector3(F(a[0]), F(a[1]), F(a[2]));
                     return null;
-                case 0xFF0B610F6BE0D7AF: // CLEAR_DRAW_ORIGIN
+                case Hash.CLEAR_DRAW_ORIGIN:
                     GameState.DrawOrigin = null;
                     return null;
-                case 0xDFA2EF8E04127DD5: // REQUEST_STREAMED_TEXTURE_DICT
+                case Hash.REQUEST_STREAMED_TEXTURE_DICT:
                     if (!GameState.TextureDictionaries.ContainsKey((string)a[0]))
                         GameState.TextureDictionaries[(string)a[0]] = GameState.GameTime;
                     return null;
-                case 0x0145F696AAAAD2E4: // HAS_STREAMED_TEXTURE_DICT_LOADED: from the frame after the request
+                case Hash.HAS_STREAMED_TEXTURE_DICT_LOADED: // from the frame after the request
                     int requested;
                     return GameState.TextureDictionaries.TryGetValue((string)a[0], out requested) && GameState.GameTime > requested;
-                case 0xE7FFAE5EBF23D890: // DRAW_SPRITE
+                case Hash.DRAW_SPRITE:
                     GameState.Draws.Add(new DrawCall { Dictionary = (string)a[0], Texture = (string)a[1],
                         X = F(a[2]), Y = F(a[3]), Width = F(a[4]), Height = F(a[5]),
                         R = I(a[7]), G = I(a[8]), B = I(a[9]), A = I(a[10]), Origin = GameState.DrawOrigin });
                     return null;
-                case 0x3A618A217E5154F0: // DRAW_RECT
+                case Hash.DRAW_RECT:
                     GameState.Draws.Add(new DrawCall { X = F(a[0]), Y = F(a[1]), Width = F(a[2]), Height = F(a[3]),
                         R = I(a[4]), G = I(a[5]), B = I(a[6]), A = I(a[7]), Origin = GameState.DrawOrigin });
                     return null;
-                case 0x3BC861DF703E5097: // DESTROY_MOBILE_PHONE
+                case Hash.DESTROY_MOBILE_PHONE:
                     GameState.PhoneOut = false;
                     return null;
                 default:
