@@ -22,7 +22,7 @@ public class _3DWeaponUI : Script
     {
         public string MagazineColorHex = "00F0FF";   // digits color
         public string BulletColorHex = "00F0FF";     // filled segments color
-        public int reticleInterval = 300;            // weapon check interval (ms)
+        public int weaponCheckInterval = 300;        // weapon check interval (ms)
         public int ammoUpdateInterval = 50;          // ammo update interval (ms)
         public bool onlyWhenAiming = true;           // show only while free aiming
 
@@ -30,36 +30,36 @@ public class _3DWeaponUI : Script
         public float width = 1.0f;                   // digit glyph scale
         public float magCenteredWidth = 0.195f;      // total width of the magazine bar
         public float magHeight = 0.028f;
-        public float roundAlpha = 0.002f;
+        public float roundGap = 0.002f;
         public float roundSep = 0.05f;
-        public float baselineY = -0.08f;
+        public float digitsOffsetX = -0.08f;
     }
 
     private readonly RuntimeConfig runtimeConfig = new RuntimeConfig();
     private UIMenu magCounterMenu;
-    private UIMenuListItem magFixSelectItem;
-    private UIMenuListItem magOppSelectItem;
+    private UIMenuListItem magColorSelectItem;
+    private UIMenuListItem roundsColorSelectItem;
     private UIMenuListItem widthSelectItem;
     private UIMenuListItem magwidthSelectItem;
     private UIMenuListItem magheightSelectItem;
-    private UIMenuListItem roundalphaSelectItem;   // interval between each magazine tick
+    private UIMenuListItem roundGapSelectItem;   // interval between each magazine tick
     private UIMenuListItem roundsepSelectItem;
-    private UIMenuListItem tospawnSelectItem;
+    private UIMenuListItem digitsOffsetSelectItem;
     private string[] widthNames;
     private float[] widthValues;
     private string[] magwidthNames;
     private float[] magwidthValues;
     private string[] magheightNames;
     private float[] magheightValues;
-    private string[] roundAlphaNames;
-    private float[] roundAlphaValues;
+    private string[] roundGapNames;
+    private float[] roundGapValues;
     private string[] roundsepNames;
     private float[] roundsepValues;
-    private string[] tospawnNames;
-    private float[] tospawnValues;
-    private Color magridColor = Color.FromArgb(0, 240, 255);
-    private Color bridColor = Color.FromArgb(0, 240, 255);
-    private readonly Color overheatColor = Color.FromArgb(255, 0, 0);
+    private string[] digitsOffsetNames;
+    private float[] digitsOffsetValues;
+    private Color magazineColor = Color.FromArgb(0, 240, 255);
+    private Color roundsColor = Color.FromArgb(0, 240, 255);
+    private readonly Color lowAmmoColor = Color.FromArgb(255, 0, 0);
 
     /// <summary>
     /// Parallel to colorDisplayOptions: the menu index picks the display name and the hex value
@@ -82,8 +82,8 @@ public class _3DWeaponUI : Script
     private static iFruitContact contact;
 
     private bool phoneInitialized;
-    private bool warningPhoneFix = true;
-    private bool wasPhoneVisible;
+    private bool phoneSetupPending = true;
+    private bool phoneHidden;
 
     private Vector3 reticlePos = Vector3.Zero;
     private Vector3 reticleTargetPos = Vector3.Zero;
@@ -91,7 +91,7 @@ public class _3DWeaponUI : Script
 
     private int hudAmmoInClip;
     private int hudClipSize;
-    private int lastReticleUpdateTime;
+    private int lastWeaponCheckTime;
     private int lastAmmoUpdateTime;
     private WeaponHash activeWeaponHash;
     private bool weaponDetected;
@@ -116,18 +116,18 @@ public class _3DWeaponUI : Script
         );
         magCounterMenu.SetBannerType(banner);
 
-        magFixSelectItem = new UIMenuListItem(
+        magColorSelectItem = new UIMenuListItem(
             "~n~~w~Magazine color",
             new List<object>(colorDisplayOptions),
             0
         );
-        magOppSelectItem = new UIMenuListItem(
+        roundsColorSelectItem = new UIMenuListItem(
             "~n~~w~Rounds color",
             new List<object>(colorDisplayOptions),
             0
         );
-        magCounterMenu.AddItem(magFixSelectItem);
-        magCounterMenu.AddItem(magOppSelectItem);
+        magCounterMenu.AddItem(magColorSelectItem);
+        magCounterMenu.AddItem(roundsColorSelectItem);
 
         BuildTunableOptions();
 
@@ -146,9 +146,9 @@ public class _3DWeaponUI : Script
             new List<object>(magheightNames),
             0
         );
-        roundalphaSelectItem = new UIMenuListItem(
+        roundGapSelectItem = new UIMenuListItem(
             "~n~~w~Interval between each magazine tick",
-            new List<object>(roundAlphaNames),
+            new List<object>(roundGapNames),
             0
         );
         roundsepSelectItem = new UIMenuListItem(
@@ -156,18 +156,18 @@ public class _3DWeaponUI : Script
             new List<object>(roundsepNames),
             0
         );
-        tospawnSelectItem = new UIMenuListItem(
+        digitsOffsetSelectItem = new UIMenuListItem(
             "~n~~w~Vertical offset",
-            new List<object>(tospawnNames),
+            new List<object>(digitsOffsetNames),
             0
         );
 
         magCounterMenu.AddItem(widthSelectItem);
         magCounterMenu.AddItem(magwidthSelectItem);
         magCounterMenu.AddItem(magheightSelectItem);
-        magCounterMenu.AddItem(roundalphaSelectItem);
+        magCounterMenu.AddItem(roundGapSelectItem);
         magCounterMenu.AddItem(roundsepSelectItem);
-        magCounterMenu.AddItem(tospawnSelectItem);
+        magCounterMenu.AddItem(digitsOffsetSelectItem);
 
         magCounterMenu.OnListChange += OnMenuChange;
         LoadConfig();
@@ -221,8 +221,8 @@ public class _3DWeaponUI : Script
             names.Add(v.ToString("F4"));
             values.Add(v);
         }
-        roundAlphaNames = names.ToArray();
-        roundAlphaValues = values.ToArray();
+        roundGapNames = names.ToArray();
+        roundGapValues = values.ToArray();
 
         // Distance between tick
         names.Clear(); values.Clear();
@@ -245,38 +245,38 @@ public class _3DWeaponUI : Script
             names.Add(v.ToString("F3"));
             values.Add(v);
         }
-        tospawnNames = names.ToArray();
-        tospawnValues = values.ToArray();
+        digitsOffsetNames = names.ToArray();
+        digitsOffsetValues = values.ToArray();
     }
 
     private void UpdateRuntimeMenuItems()
     {
-        if (magFixSelectItem == null) return;
+        if (magColorSelectItem == null) return;
 
         int magIndex = Array.IndexOf(colorHexOptions, runtimeConfig.MagazineColorHex);
         // A color not in the list shows as the first entry, but the stored hex is kept until
         // another color is chosen.
-        magFixSelectItem.Index = magIndex >= 0 ? magIndex : 0;
+        magColorSelectItem.Index = magIndex >= 0 ? magIndex : 0;
 
         int ammoIndex = Array.IndexOf(colorHexOptions, runtimeConfig.BulletColorHex);
-        magOppSelectItem.Index = ammoIndex >= 0 ? ammoIndex : 0;
+        roundsColorSelectItem.Index = ammoIndex >= 0 ? ammoIndex : 0;
 
         // Values read from the file may fall between menu steps; the menu shows the nearest step,
         // and the stored value is unchanged until the item is changed.
         widthSelectItem.Index = FindClosestIndex(runtimeConfig.width, widthValues);
         magwidthSelectItem.Index = FindClosestIndex(runtimeConfig.magCenteredWidth, magwidthValues);
         magheightSelectItem.Index = FindClosestIndex(runtimeConfig.magHeight, magheightValues);
-        roundalphaSelectItem.Index = FindClosestIndex(runtimeConfig.roundAlpha, roundAlphaValues);
+        roundGapSelectItem.Index = FindClosestIndex(runtimeConfig.roundGap, roundGapValues);
         roundsepSelectItem.Index = FindClosestIndex(runtimeConfig.roundSep, roundsepValues);
-        tospawnSelectItem.Index = FindClosestIndex(runtimeConfig.baselineY, tospawnValues);
+        digitsOffsetSelectItem.Index = FindClosestIndex(runtimeConfig.digitsOffsetX, digitsOffsetValues);
     }
 
     private void LoadConfig()
     {
         if (!File.Exists(configPath))
         {
-            CreateDefaultConfig();
-            GeometryUpdate();
+            SaveConfig();
+            UpdateColors();
             UpdateRuntimeMenuItems();
             return;
         }
@@ -300,17 +300,17 @@ public class _3DWeaponUI : Script
                 case "Width":          { float f; if (float.TryParse(value, out f)) runtimeConfig.width = f; break; }
                 case "MagazineWidth":  { float f; if (float.TryParse(value, out f)) runtimeConfig.magCenteredWidth = f; break; }
                 case "MagazineHeight": { float f; if (float.TryParse(value, out f)) runtimeConfig.magHeight = f; break; }
-                case "RoundAlpha":     { float f; if (float.TryParse(value, out f)) runtimeConfig.roundAlpha = f; break; }
+                case "RoundAlpha":     { float f; if (float.TryParse(value, out f)) runtimeConfig.roundGap = f; break; }
                 case "RoundSeparation":{ float f; if (float.TryParse(value, out f)) runtimeConfig.roundSep = f; break; }
-                case "ToSpawnPosition":{ float f; if (float.TryParse(value, out f)) runtimeConfig.baselineY = f; break; }
+                case "ToSpawnPosition":{ float f; if (float.TryParse(value, out f)) runtimeConfig.digitsOffsetX = f; break; }
             }
         }
 
-        GeometryUpdate();
+        UpdateColors();
         UpdateRuntimeMenuItems();
     }
 
-    private void CreateDefaultConfig()
+    private void SaveConfig()
     {
         List<string> lines = new List<string>
         {
@@ -320,17 +320,17 @@ public class _3DWeaponUI : Script
             "Width=" + runtimeConfig.width.ToString("F4"),
             "MagazineWidth=" + runtimeConfig.magCenteredWidth.ToString("F4"),
             "MagazineHeight=" + runtimeConfig.magHeight.ToString("F4"),
-            "RoundAlpha=" + runtimeConfig.roundAlpha.ToString("F4"),
+            "RoundAlpha=" + runtimeConfig.roundGap.ToString("F4"),
             "RoundSeparation=" + runtimeConfig.roundSep.ToString("F4"),
-            "ToSpawnPosition=" + runtimeConfig.baselineY.ToString("F4"),
+            "ToSpawnPosition=" + runtimeConfig.digitsOffsetX.ToString("F4"),
         };
 
         File.WriteAllLines(configPath, lines);
     }
-    private void GeometryUpdate()
+    private void UpdateColors()
     {
-        magridColor = ParseColor(runtimeConfig.MagazineColorHex);
-        bridColor = ParseColor(runtimeConfig.BulletColorHex);
+        magazineColor = ParseColor(runtimeConfig.MagazineColorHex);
+        roundsColor = ParseColor(runtimeConfig.BulletColorHex);
     }
 
     /// <summary>
@@ -426,7 +426,7 @@ public class _3DWeaponUI : Script
 
         // Marks the phone as hidden so the tick turns it back on once the menu closes by any
         // route.
-        wasPhoneVisible = true;
+        phoneHidden = true;
     }
 
     private void EnableCellphone()
@@ -447,7 +447,7 @@ public class _3DWeaponUI : Script
             catch { }
         }
 
-        wasPhoneVisible = false;
+        phoneHidden = false;
     }
 
     private void OnPhoneCalled(iFruitContact caller)
@@ -466,29 +466,29 @@ public class _3DWeaponUI : Script
         magCounterMenu.Visible = true;
     }
 
-    private void OnMenuChange(UIMenu sender, UIMenuListItem list, int Index)
+    private void OnMenuChange(UIMenu sender, UIMenuListItem list, int index)
     {
-        if (list == magFixSelectItem)
-            runtimeConfig.MagazineColorHex = colorHexOptions[Index];
-        else if (list == magOppSelectItem)
-            runtimeConfig.BulletColorHex = colorHexOptions[Index];
+        if (list == magColorSelectItem)
+            runtimeConfig.MagazineColorHex = colorHexOptions[index];
+        else if (list == roundsColorSelectItem)
+            runtimeConfig.BulletColorHex = colorHexOptions[index];
         else if (list == widthSelectItem)
-            runtimeConfig.width = widthValues[Index];
+            runtimeConfig.width = widthValues[index];
         else if (list == magwidthSelectItem)
-            runtimeConfig.magCenteredWidth = magwidthValues[Index];
+            runtimeConfig.magCenteredWidth = magwidthValues[index];
         else if (list == magheightSelectItem)
-            runtimeConfig.magHeight = magheightValues[Index];
-        else if (list == roundalphaSelectItem)
-            runtimeConfig.roundAlpha = roundAlphaValues[Index];
+            runtimeConfig.magHeight = magheightValues[index];
+        else if (list == roundGapSelectItem)
+            runtimeConfig.roundGap = roundGapValues[index];
         else if (list == roundsepSelectItem)
-            runtimeConfig.roundSep = roundsepValues[Index];
-        else if (list == tospawnSelectItem)
-            runtimeConfig.baselineY = tospawnValues[Index];
+            runtimeConfig.roundSep = roundsepValues[index];
+        else if (list == digitsOffsetSelectItem)
+            runtimeConfig.digitsOffsetX = digitsOffsetValues[index];
 
         // Rewrites the whole file from the current settings on every change, so any extra lines in
         // it are dropped.
-        CreateDefaultConfig();
-        GeometryUpdate();
+        SaveConfig();
+        UpdateColors();
         UpdateRuntimeMenuItems();
     }
 
@@ -498,10 +498,10 @@ public class _3DWeaponUI : Script
         if (fruit != null) fruit.Update();
 
         // Phone setup runs once, on the first tick, not in the constructor.
-        if (warningPhoneFix)
+        if (phoneSetupPending)
         {
             Initialize();
-            warningPhoneFix = false;
+            phoneSetupPending = false;
         }
 
         if (magCounterMenu != null)
@@ -511,7 +511,7 @@ public class _3DWeaponUI : Script
                 magCounterMenu.ProcessControl(Keys.None);
                 magCounterMenu.Draw();
             }
-            else if (wasPhoneVisible)
+            else if (phoneHidden)
             {
                 // Brings the phone back after the menu was closed without calling the contact
                 // again.
@@ -523,9 +523,9 @@ public class _3DWeaponUI : Script
         int gameTime = Game.GameTime;
 
         // ---- Weapon detection (throttled) ----
-        if (gameTime - lastReticleUpdateTime >= runtimeConfig.reticleInterval)
+        if (gameTime - lastWeaponCheckTime >= runtimeConfig.weaponCheckInterval)
         {
-            lastReticleUpdateTime = gameTime;
+            lastWeaponCheckTime = gameTime;
             WeaponHash weapon = player.Weapons.Current.Hash;
             uint unarmed = Function.Call<uint>(Hash.GET_HASH_KEY, "WEAPON_UNARMED");
             // Unarmed and the one other listed hash clear the detection, so nothing is drawn for
@@ -645,9 +645,9 @@ public class _3DWeaponUI : Script
             float glyphSpacing = glyphW * 0.90f;
 
             // Origin + horizontal offset, alpha scaled by ammoAlpha
-            float startX = originX + runtimeConfig.baselineY;
+            float startX = originX + runtimeConfig.digitsOffsetX;
             float startY = originY - 0.020f;
-            int glowAlpha = (int)(255 * ammoAlpha);
+            int digitAlpha = (int)(255 * ammoAlpha);
 
             for (int i = 0; i < ammoStr.Length; i++)
             {
@@ -658,7 +658,7 @@ public class _3DWeaponUI : Script
 
                 Function.Call(Hash.DRAW_SPRITE, ScriptName, texName,
                               x, startY, glyphW, glyphH, 0.0f,
-                              magridColor.R, magridColor.G, magridColor.B, glowAlpha);
+                              magazineColor.R, magazineColor.G, magazineColor.B, digitAlpha);
             }
         }
 
@@ -669,7 +669,7 @@ public class _3DWeaponUI : Script
 
             float magWidth = runtimeConfig.magCenteredWidth;
             float magHeight = runtimeConfig.magHeight;
-            float roundAlpha = runtimeConfig.roundAlpha;
+            float roundGap = runtimeConfig.roundGap;
 
             float barCenterX = originX;
             // roundSep moves the bar down from the digits; 0.05 with the shared 0.020 lift puts it
@@ -680,10 +680,10 @@ public class _3DWeaponUI : Script
             float segW = magWidth / segmentCount;
             // Clamped at zero because the menu allows a gap wider than a segment: the narrowest
             // bar, 0.1, gives segW of about 0.0083, while the gap can reach 0.01.
-            float nextSegW = Math.Max(0, segW - roundAlpha);
+            float innerSegW = Math.Max(0, segW - roundGap);
             string segTex = "inactive";
 
-            int flashAlpha = (int)(255 * ammoAlpha);
+            int segmentAlpha = (int)(255 * ammoAlpha);
 
             // Truncates rather than rounds, so a segment fills only once its whole share is
             // reached: smoothedAmmo 15 of 30 gives 0.5 * 12 = 6 segments, and 14.9 gives 5.
@@ -698,20 +698,20 @@ public class _3DWeaponUI : Script
                 if (i < filledSegments)
                 {
                     // Filled segment
-                    float r_w = nextSegW * 2.0f;
+                    float r_w = innerSegW * 2.0f;
                     float r_h = magHeight * 1.0f;
 
-                    Color activeColor = isLowAmmo ? overheatColor : bridColor;
+                    Color activeColor = isLowAmmo ? lowAmmoColor : roundsColor;
 
                     Function.Call(Hash.DRAW_SPRITE, ScriptName, segTex,
                                   segX, barY, r_w, r_h,
                                   0.0f,
-                                  activeColor.R, activeColor.G, activeColor.B, flashAlpha);
+                                  activeColor.R, activeColor.G, activeColor.B, segmentAlpha);
                 }
                 else
                 {
                     Function.Call(Hash.DRAW_RECT, segX, barY,
-                                  nextSegW * 0.75f, magHeight * 0.35f,
+                                  innerSegW * 0.75f, magHeight * 0.35f,
                                   40, 40, 40, 80);
                 }
             }
