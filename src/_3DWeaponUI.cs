@@ -107,7 +107,7 @@ public class _3DWeaponUI : Script
 
         Function.Call(Hash.REQUEST_STREAMED_TEXTURE_DICT, ScriptName, false);
 
-        magCounterMenu = new UIMenu("3DWeaponUI", "~b~Menu");
+        magCounterMenu = new UIMenu(ScriptName, "~b~Menu");
         NativeUI.Sprite banner = new NativeUI.Sprite(
             "mpleaderboard",
             "mpleaderboard",
@@ -553,7 +553,7 @@ public class _3DWeaponUI : Script
             lastAmmoUpdateTime = gameTime;
             hudAmmoInClip = player.Weapons.Current.AmmoInClip;
             hudClipSize = Function.Call<int>(Hash.GET_MAX_AMMO_IN_CLIP,
-                (Entity)player, (uint)activeWeaponHash, true);
+                player, (uint)activeWeaponHash, true);
         }
 
         float delta = Game.LastFrameTime;
@@ -671,7 +671,6 @@ public class _3DWeaponUI : Script
             float magHeight = runtimeConfig.magHeight;
             float roundGap = runtimeConfig.roundGap;
 
-            float barCenterX = originX;
             // roundSep moves the bar down from the digits; 0.05 with the shared 0.020 lift puts it
             // at 0.03.
             float barY = originY - 0.020f + runtimeConfig.roundSep;
@@ -693,18 +692,15 @@ public class _3DWeaponUI : Script
             {
                 // Centres each segment in its slot across a bar centred on originX: with width
                 // 0.195, segW is 0.01625 and segment 0 sits at -0.0975 + 0.008125.
-                float segX = barCenterX - magWidth / 2f + i * segW + segW / 2f;
+                float segX = originX - magWidth / 2f + i * segW + segW / 2f;
 
                 if (i < filledSegments)
                 {
                     // Filled segment
-                    float r_w = innerSegW * 2.0f;
-                    float r_h = magHeight * 1.0f;
-
                     Color activeColor = isLowAmmo ? lowAmmoColor : roundsColor;
 
                     Function.Call(Hash.DRAW_SPRITE, ScriptName, segTex,
-                                  segX, barY, r_w, r_h,
+                                  segX, barY, innerSegW * 2.0f, magHeight,
                                   0.0f,
                                   activeColor.R, activeColor.G, activeColor.B, segmentAlpha);
                 }
